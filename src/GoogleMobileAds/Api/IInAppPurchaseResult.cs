@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+	public interface IInAppPurchaseResult
+	{
+		string ProductId { get; }
+
+		/// <summary>
+		/// Takes no arguments and returns nothing; it acts on ProductId.
+		/// </summary>
+		void FinishPurchase();
+	}
+}

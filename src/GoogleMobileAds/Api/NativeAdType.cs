@@ -1,0 +1,10 @@
+namespace GoogleMobileAds.Api
+{
+	public enum NativeAdType
+	{
+		/// <summary>
+		/// The only member is zero, so the default value is CustomTemplate.
+		/// </summary>
+		CustomTemplate = 0,
+	}
+}

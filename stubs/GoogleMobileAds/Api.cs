@@ -3,88 +3,58 @@
 using System;
 using System.Collections.Generic;
 
-namespace GoogleMobileAds.Api
-{
-	public class AdRequest
-	{
-		internal readonly List<string> testDevices = new List<string>();
+namespace GoogleMobileAds.Api {
+	public class AdRequest {
+		readonly List<string> testDevices = new ();
 
-		public class Builder
-		{
-			readonly AdRequest request = new AdRequest();
+		public class Builder {
+			readonly AdRequest request = new ();
 
-			public Builder AddTestDevice(string deviceId)
-			{
-				request.testDevices.Add(deviceId);
+			public Builder AddTestDevice (string deviceId) {
+				request.testDevices.Add (deviceId);
 				return this;
 			}
 
-			public AdRequest Build()
-			{
-				return request;
-			}
+			public AdRequest Build () => request;
 		}
 
-		public override string ToString()
-		{
-			return "test device " + string.Join(", ", testDevices);
-		}
+		public override string ToString () => "test device " + string.Join (", ", testDevices);
 	}
 
-	public class AdSize
-	{
-		public static readonly AdSize Banner = new AdSize();
+	public class AdSize {
+		public static readonly AdSize Banner = new AdSize ();
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs { }
 
 	public class CustomNativeEventArgs : EventArgs { }
 
-	public class InterstitialAd
-	{
+	public class InterstitialAd {
 		readonly string adUnitId;
 
 		public event EventHandler<EventArgs> OnAdLoaded;
 
-		public InterstitialAd(string adUnitId)
-		{
-			this.adUnitId = adUnitId;
+		public InterstitialAd (string adUnitId) {
+			this.adUnitId = "Interstitial " + adUnitId;
 		}
 
-		public void LoadAd(AdRequest request)
-		{
-			Console.WriteLine("Interstitial " + adUnitId + " loaded, " + request);
-			OnAdLoaded?.Invoke(this, EventArgs.Empty);
+		public void LoadAd (AdRequest request) {
+			Console.WriteLine (adUnitId + " loaded, " + request);
+			OnAdLoaded?.Invoke (this, EventArgs.Empty);
 		}
 
-		public void Show()
-		{
-			Console.WriteLine("Interstitial " + adUnitId + " shown");
-		}
-
-		public void Destroy()
-		{
-			Console.WriteLine("Interstitial " + adUnitId + " destroyed");
-		}
+		public void Show () => Console.WriteLine (adUnitId + " shown");
+		public void Destroy () => Console.WriteLine (adUnitId + " destroyed");
 	}
 
-	public class BannerView
-	{
+	public class BannerView {
 		readonly string adUnitId;
 
-		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
-		{
-			this.adUnitId = adUnitId + " (" + position + ")";
+		public BannerView (string adUnitId, AdSize adSize, AdPosition position) {
+			this.adUnitId = "Banner " + adUnitId + " (" + position + ")";
 		}
 
-		public void LoadAd(AdRequest request)
-		{
-			Console.WriteLine("Banner " + adUnitId + " loaded, " + request);
-		}
-
-		public void Show()
-		{
-			Console.WriteLine("Banner " + adUnitId + " shown");
-		}
+		public void LoadAd (AdRequest request) => Console.WriteLine (adUnitId + " loaded, " + request);
+		public void Show () => Console.WriteLine (adUnitId + " shown");
 	}
 }

@@ -1,9 +1,5 @@
-// Stand-in for the Unity engine (not rebuilt here): the stand-in's own small loop, which plays the
-// scenes for the example and the tests. Scenes are registered by name. A frame of 0.02 s sends Start
-// to scripts not yet started, FixedUpdate, moves the physics, sends Update, then runs the Invokes
-// and Destroys that are due. The physics is the least the scripts need: gravity, boxes that stand on
-// a box with no Rigidbody2D when falling onto it from above, and OnCollisionEnter2D when a contact
-// begins.
+// Stand-in for the Unity engine (not rebuilt here): its own small loop, which plays the scenes,
+// registered by name, for the example and the tests, and the least physics the scripts need.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,12 +7,12 @@ using System.Linq;
 namespace UnityEngine {
 	public static class Engine {
 		/// <summary>The objects of the running scene.</summary>
-		public static readonly List<GameObject> objects = new List<GameObject> ();
-		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
-		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour> ();
-		static readonly HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new HashSet<(BoxCollider2D, BoxCollider2D)> ();
-		internal static readonly List<(float time, MonoBehaviour script, string method)> invokes = new List<(float, MonoBehaviour, string)> ();
-		internal static readonly List<(float time, GameObject obj)> destroys = new List<(float, GameObject)> ();
+		public static readonly List<GameObject> objects = new ();
+		static readonly Dictionary<string, Action> scenes = new ();
+		static readonly HashSet<MonoBehaviour> started = new ();
+		static readonly HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new ();
+		internal static readonly List<(float time, MonoBehaviour script, string method)> invokes = new ();
+		internal static readonly List<(float time, GameObject obj)> destroys = new ();
 		internal static int frame;
 		internal static bool tapped;
 		internal static string level;
@@ -41,9 +37,7 @@ namespace UnityEngine {
 
 		/// <summary>Ends the running scene: its objects leave it and their scripts get OnDestroy.</summary>
 		public static void End () {
-			foreach (GameObject obj in objects.ToList ()) {
-				Remove (obj);
-			}
+			objects.ToList ().ForEach (Remove);
 			invokes.Clear ();
 			destroys.Clear ();
 			contacts.Clear ();
@@ -60,11 +54,11 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>One frame: Start for scripts not yet started, FixedUpdate, the physics, Update, then
+		/// the Invokes and Destroys that are due.</summary>
 		public static void Step () {
-			List<MonoBehaviour> scripts = objects.Where (o => o.activeSelf).SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ();
-			foreach (MonoBehaviour script in scripts.Where (started.Add).ToList ()) {
-				script.Send ("Start");
-			}
+			var scripts = objects.Where (o => o.activeSelf).SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ();
+			scripts.Where (started.Add).ToList ().ForEach (s => s.Send ("Start"));
 			scripts.ForEach (s => s.Send ("FixedUpdate"));
 			Physics ();
 			scripts.ForEach (s => s.Send ("Update"));
@@ -89,32 +83,29 @@ namespace UnityEngine {
 		}
 
 		static void Remove (GameObject obj) {
-			if (!objects.Remove (obj)) {
-				return;
-			}
-			foreach (Transform child in obj.transform.children) {
-				Remove (child.gameObject);
-			}
-			foreach (MonoBehaviour script in obj.components.OfType<MonoBehaviour> ().Where (started.Remove)) {
-				script.Send ("OnDestroy");
+			if (objects.Remove (obj)) {
+				obj.transform.children.ForEach (c => Remove (c.gameObject));
+				obj.components.OfType<MonoBehaviour> ().Where (started.Remove).ToList ().ForEach (s => s.Send ("OnDestroy"));
 			}
 		}
 
+		/// <summary>Bodies that are not kinematic fall and move by their velocity. Falling onto a box with no
+		/// Rigidbody2D from above, they stand on it; it is passed through from below. A contact that begins
+		/// sends OnCollisionEnter2D to both objects.</summary>
 		static void Physics () {
 			float dt = Time.deltaTime;
 			var boxes = Object.FindObjectsOfType<BoxCollider2D> ();
-			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D> ().Where (b => !b.isKinematic)) {
+			foreach (var body in Object.FindObjectsOfType<Rigidbody2D> ().Where (b => !b.isKinematic)) {
 				Transform t = body.transform;
 				var box = body.GetComponent<BoxCollider2D> ();
 				float bottom = t.position.y - box.size.y / 2;
 				body.velocity = new Vector2 (body.velocity.x, body.velocity.y - 9.81f * dt);
 				t.position += new Vector3 (body.velocity.x * dt, body.velocity.y * dt, 0);
-				foreach (BoxCollider2D other in boxes.Where (b => b != box)) {
+				foreach (var other in boxes.Where (b => b != box)) {
 					Vector3 p = t.position, o = other.transform.position;
 					float top = o.y + other.size.y / 2;
 					bool touching = Math.Abs (p.x - o.x) <= (box.size.x + other.size.x) / 2 && Math.Abs (p.y - o.y) <= (box.size.y + other.size.y) / 2;
 					if (other.GetComponent<Rigidbody2D> () == null) {
-						// A road is stood on when falling onto it from above, and passed through from below.
 						touching = touching && body.velocity.y <= 0 && bottom >= top - 0.001f;
 						if (touching) {
 							t.position = new Vector3 (p.x, top + box.size.y / 2, p.z);
@@ -132,9 +123,7 @@ namespace UnityEngine {
 		}
 
 		static void Collide (GameObject obj, GameObject other) {
-			foreach (MonoBehaviour script in obj.components.OfType<MonoBehaviour> ().ToList ()) {
-				script.Send ("OnCollisionEnter2D", new Collision2D { gameObject = other });
-			}
+			obj.components.OfType<MonoBehaviour> ().ToList ().ForEach (s => s.Send ("OnCollisionEnter2D", new Collision2D { gameObject = other }));
 		}
 	}
 }

@@ -48,7 +48,7 @@ namespace UnityEngine {
 	}
 
 	public class GameObject : Object {
-		internal readonly List<Component> components = new List<Component> ();
+		internal readonly List<Component> components = new ();
 
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform => (Transform)components[0];
@@ -82,7 +82,7 @@ namespace UnityEngine {
 	/// <summary>A child keeps its offset from its parent and moves with it.</summary>
 	public class Transform : Component {
 		internal Vector3 localPosition;
-		internal readonly List<Transform> children = new List<Transform> ();
+		internal readonly List<Transform> children = new ();
 		Transform parentTransform;
 		public Quaternion rotation;
 

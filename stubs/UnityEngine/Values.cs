@@ -32,12 +32,9 @@ namespace UnityEngine {
 	public record struct Quaternion (float x, float y, float z, float w) {
 		/// <summary>Rotates about z, then x, then y, by the given degrees.</summary>
 		public static Quaternion Euler (Vector3 euler) {
-			double h = Math.PI / 360;
-			double cx = Math.Cos (euler.x * h), sx = Math.Sin (euler.x * h);
-			double cy = Math.Cos (euler.y * h), sy = Math.Sin (euler.y * h);
-			double cz = Math.Cos (euler.z * h), sz = Math.Sin (euler.z * h);
-			return new Quaternion ((float)(cy * sx * cz + sy * cx * sz), (float)(sy * cx * cz - cy * sx * sz),
-				(float)(cy * cx * sz - sy * sx * cz), (float)(cy * cx * cz + sy * sx * sz));
+			float d = MathF.PI / 180;
+			var q = System.Numerics.Quaternion.CreateFromYawPitchRoll (euler.y * d, euler.x * d, euler.z * d);
+			return new Quaternion (q.X, q.Y, q.Z, q.W);
 		}
 	}
 

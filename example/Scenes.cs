@@ -82,6 +82,9 @@ public static class Scenes {
 			}
 		}
 		Console.WriteLine ("end: " + Status ());
+		foreach (var info in UnityEngine.Object.FindObjectsOfType<TextMesh> ().Where (t => t.gameObject.name == "Info" && t.text != "")) {
+			Console.WriteLine ($"road {info.transform.parent.FindChild ("Level").GetComponent<TextMesh> ().text}: {info.text}");
+		}
 		PlayerPrefs.Save ();
 		Engine.End ();
 		foreach (string key in "BestScore PreviousScore AverageScore TotalScore GameNumber GameOverCount AdSwitch SessionStart".Split (' ')) {

@@ -50,9 +50,9 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static readonly System.Random random = new System.Random ();
+		static readonly System.Random random = new System.Random (1);
 
-		/// <summary>The upper bound is exclusive.</summary>
+		/// <summary>The upper bound is exclusive. Seeded alike at every launch, so a run can be repeated.</summary>
 		public static int Range (int min, int max) => random.Next (min, max);
 	}
 

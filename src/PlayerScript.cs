@@ -115,7 +115,14 @@ public class PlayerScript : MonoBehaviour {
 	}
 	void OnCollisionEnter2D(Collision2D other)
 	{
-		
+		if (other.gameObject.GetComponent<EnemryScript> () != null) {
+			GameState = "GameOver";
+			CrashSound ();
+		} else if (other.gameObject.name == "Road") {
+			Score = int.Parse (other.transform.FindChild ("Level").GetComponent<TextMesh> ().text);
+			ScoreObj.GetComponent<TextMesh> ().text = Score.ToString ();
+			SuccessSound ();
+		}
 	}
 	// Update is called once per frame
 	void Update ()

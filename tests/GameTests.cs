@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class GameTests : SceneTest {
@@ -154,5 +155,65 @@ public class GameTests : SceneTest {
 		Assert.Matches ("Interstitial .* loaded, test device TEST-DEVICE-ID\n.*Banner .* loaded, test device TEST-DEVICE-ID", Log);
 		Engine.End ();
 		Assert.Matches ("Interstitial .* destroyed", Log);
+	}
+
+	[Fact]
+	public void LandingOnARoadScoresItsNumber () {
+		PlayerScript player = LoadGame ();
+		Tap ();
+		Clones ("EnemyCar").ToList ().ForEach (e => Object.Destroy (e));
+		for (int road = 1; road <= 2; road++) {
+			Engine.Play (0.3f);
+			Tap ();
+			Engine.Play (0.3f);
+			Tap ();
+			Engine.Play (1.5f);
+			Assert.Equal ((road, road.ToString ()), (player.Score, player.ScoreObj.GetComponent<TextMesh> ().text));
+		}
+		Assert.Equal (2, Regex.Matches (Log, "Car plays success").Count);
+	}
+
+	[Fact]
+	public void CrashEndsTheGameAndShowsTheScoreAndTheBest () {
+		PlayerPrefs.SetInt ("BestScore", 9);
+		PlayerScript player = LoadGame ();
+		Tap ();
+		Crash (player);
+		Assert.Equal ("GameOver", player.GameState);
+		Assert.Contains ("Car plays crash", Log);
+		Assert.False (player.ScoreObj.GetComponent<Renderer> ().enabled);
+		Assert.True (player.GameOverStuff.activeSelf);
+		Assert.Equal ("0 9", player.GameOverScore.GetComponent<Text> ().text + " " + player.GameOverHighScore.GetComponent<Text> ().text);
+	}
+
+	[Theory]
+	[InlineData (5, 4, 7, 6)]
+	[InlineData (9, 0, 9, 1)]
+	public void GameOverTapSavesTheStatsWithTheAverageOfEarlierGames (int best, int games, int newBest, int average) {
+		PlayerPrefs.SetInt ("BestScore", best);
+		PlayerPrefs.SetInt ("AverageScore", 1);
+		PlayerPrefs.SetInt ("TotalScore", 25);
+		PlayerPrefs.SetInt ("GameNumber", games);
+		PlayerScript player = LoadGame ();
+		Tap ();
+		player.Score = 7;
+		Crash (player);
+		Tap ();
+		string[] keys = { "BestScore", "PreviousScore", "AverageScore", "TotalScore", "GameNumber" };
+		Assert.Equal (new[] { newBest, 7, average, 32, games + 1 }, keys.Select (PlayerPrefs.GetInt));
+	}
+
+	[Fact]
+	public void EverySecondGameOverShowsAnAdGoogleThenChartboost () {
+		var ads = new List<string> ();
+		for (int game = 0; game < 4; game++) {
+			PlayerScript player = LoadGame ();
+			Tap ();
+			int before = Log.Length;
+			Crash (player);
+			ads.Add (Regex.Match (Log.Substring (before), "(Interstitial|Chartboost) .*shown").Groups[1].Value);
+		}
+		Assert.Equal (new[] { "", "Interstitial", "", "Chartboost" }, ads);
+		Assert.True (Object.FindObjectOfType<AdsScript> ().IsChartboostShown ());
 	}
 }

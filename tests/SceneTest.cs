@@ -34,6 +34,12 @@ public abstract class SceneTest {
 
 	protected static float VerticalVelocity (PlayerScript player) => player.GetComponent<Rigidbody2D> ().velocity.y;
 
+	/// <summary>An enemy car runs into the car.</summary>
+	protected static void Crash (PlayerScript player) {
+		UnityEngine.Object.Instantiate (player.EnemyCarObj, player.transform.position, default);
+		Engine.Step ();
+	}
+
 	/// <summary>Holds the car still at the given height, out of the physics.</summary>
 	protected static void Lift (PlayerScript player, float y) {
 		player.GetComponent<Rigidbody2D> ().isKinematic = true;

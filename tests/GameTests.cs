@@ -37,10 +37,15 @@ public class GameTests : SceneTest {
 	public void CarDrivesToEachEndAndTurns () {
 		PlayerScript player = LoadGame ();
 		Tap ();
-		Engine.Play (1.22f);
-		Assert.Equal ((3, Turned (180)), (player.transform.position.x, player.transform.rotation));
-		Engine.Play (1.22f);
-		Assert.Equal ((-3, Turned (0)), (player.transform.position.x, player.transform.rotation));
+		DrivesToEachEndAndTurns (player.transform, 1.22f, 1.22f);
+	}
+
+	/// <summary>In the given seconds, drives to x 3 and turns, then to x -3 and turns back.</summary>
+	static void DrivesToEachEndAndTurns (Transform car, float right, float left) {
+		Engine.Play (right);
+		Assert.Equal ((3, Quaternion.Euler (new Vector3 (0, 180, 0))), (car.position.x, car.rotation));
+		Engine.Play (left);
+		Assert.Equal ((-3, Quaternion.Euler (new Vector3 (0, 0, 0))), (car.position.x, car.rotation));
 	}
 
 	[Fact]
@@ -143,10 +148,7 @@ public class GameTests : SceneTest {
 		PlayerScript player = LoadGame ();
 		var enemy = ((GameObject)Object.Instantiate (player.EnemyCarObj, new Vector2 (0, 20), default)).GetComponent<EnemryScript> ();
 		enemy.velocity = 4;
-		Engine.Play (0.76f);
-		Assert.Equal ((3, Turned (180)), (enemy.transform.position.x, enemy.transform.rotation));
-		Engine.Play (1.52f);
-		Assert.Equal ((-3, Turned (0)), (enemy.transform.position.x, enemy.transform.rotation));
+		DrivesToEachEndAndTurns (enemy.transform, 0.76f, 1.52f);
 	}
 
 	[Fact]

@@ -30,8 +30,6 @@ public abstract class SceneTest {
 
 	protected static string Road (GameObject platform, string child) => platform.transform.FindChild ("Road").FindChild (child).GetComponent<TextMesh> ().text;
 
-	protected static Quaternion Turned (float y) => Quaternion.Euler (new Vector3 (0, y, 0));
-
 	protected static float VerticalVelocity (PlayerScript player) => player.GetComponent<Rigidbody2D> ().velocity.y;
 
 	/// <summary>An enemy car runs into the car.</summary>

@@ -94,8 +94,11 @@ public static class Scenes {
 
 	static string Status () {
 		var player = UnityEngine.Object.FindObjectOfType<PlayerScript> ();
-		Vector3 car = player?.transform.position ?? default;
-		return player == null ? Engine.scene : $"{player.GameState}, score {player.Score}, car ({car.x:0.00}, {car.y:0.00}), "
+		if (player == null) {
+			return Engine.scene;
+		}
+		Vector3 car = player.transform.position;
+		return $"{player.GameState}, score {player.Score}, car ({car.x:0.00}, {car.y:0.00}), "
 			+ $"vertical velocity {player.GetComponent<Rigidbody2D> ().velocity.y:0.00}, jumps {player.JumpCount}";
 	}
 }

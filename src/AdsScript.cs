@@ -15,16 +15,15 @@ public class AdsScript : MonoBehaviour {
 	private AdRequest request;
 	private AdRequest request1;
 	private bool loaded;
+	private bool showOnLoad;
 	private bool ChartboostShown;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		interstitial = new InterstitialAd(Interstitialad);
 		request = new AdRequest.Builder().AddTestDevice(testDevice).Build();
-		interstitial.LoadAd(request);
-		// The load handler is attached after LoadAd, so a load finishing before this line is not
-		// seen.
 		interstitial.OnAdLoaded += Handleadloaded;
+		interstitial.LoadAd(request);
 		ChartboostShown = false;
 		ChartboostSDK.Chartboost.didDisplayInterstitial += ChartBoostShownFunc;
 		BannerAd = new BannerView("ca-app-pub-0000000000000000/0000000000",AdSize.Banner, AdPosition.Bottom);
@@ -32,8 +31,10 @@ public class AdsScript : MonoBehaviour {
 		BannerAd.LoadAd(request1);
 	}
 	public void Handleadloaded(object sender,System.EventArgs arg){
-		// Sets loaded to false, not true; nothing shown here reads it.
-		loaded  = false;
+		loaded  = true;
+		if (showOnLoad) {
+			showinterstitial ();
+		}
 	}
 
 	public void showChartboostInterstitial(){
@@ -49,11 +50,14 @@ public class AdsScript : MonoBehaviour {
 		return ChartboostShown;
 	}
 	/// <summary>
-	/// Interstitial.Show is called without checking that the ad has loaded.
+	/// An interstitial that has not loaded yet is shown once it has.
 	/// </summary>
 	public void showinterstitial(){
 		print ("showing the ad adadadad");
-		interstitial.Show();
+		showOnLoad = !loaded;
+		if (loaded) {
+			interstitial.Show();
+		}
 	}
 	public void showBanner(){
 		BannerAd.Show ();
@@ -62,12 +66,11 @@ public class AdsScript : MonoBehaviour {
 	void Update () {
 
 	}
-	/// <summary>
-	/// Only the interstitial is destroyed; the banner is left as is.
-	/// </summary>
 	void  OnDestroy(){
 		print ("banner destroyed");
 
 		interstitial.Destroy ();
+		BannerAd.Destroy ();
+		ChartboostSDK.Chartboost.didDisplayInterstitial -= ChartBoostShownFunc;
 	}
 }

@@ -9,7 +9,9 @@ public class GameTests : SceneTest {
 	[Fact]
 	public void OnlyTheFirstGameOfASessionOpensWithAnInterstitial () {
 		PlayerPrefs.SetString ("SessionStart", "True");
-		LoadGame ();
+		Engine.Load ("GameScene");
+		Engine.objects.Reverse (); // the car starts before the ads object
+		Engine.Step ();
 		Assert.Matches ("Interstitial .* shown\n.*Banner .* shown", Log);
 		Assert.Equal ("False", PlayerPrefs.GetString ("SessionStart"));
 		Assert.NotEqual (default, Camera.main.backgroundColor);

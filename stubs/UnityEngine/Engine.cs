@@ -54,11 +54,13 @@ namespace UnityEngine {
 			}
 		}
 
-		/// <summary>One frame: Start for scripts not yet started, FixedUpdate, the physics, Update, then
-		/// the Invokes and Destroys that are due.</summary>
+		/// <summary>One frame: Awake, then Start, for scripts not yet started, FixedUpdate, the physics,
+		/// Update, then the Invokes and Destroys that are due.</summary>
 		public static void Step () {
 			var scripts = objects.Where (o => o.activeSelf).SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ();
-			scripts.Where (started.Add).ToList ().ForEach (s => s.Send ("Start"));
+			var fresh = scripts.Where (started.Add).ToList ();
+			fresh.ForEach (s => s.Send ("Awake"));
+			fresh.ForEach (s => s.Send ("Start"));
 			scripts.ForEach (s => s.Send ("FixedUpdate"));
 			Physics ();
 			scripts.ForEach (s => s.Send ("Update"));

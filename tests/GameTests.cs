@@ -158,7 +158,7 @@ public class GameTests : SceneTest {
 		LoadGame ();
 		Assert.Matches ("Interstitial .* loaded, test device TEST-DEVICE-ID\n.*Banner .* loaded, test device TEST-DEVICE-ID", Log);
 		Engine.End ();
-		Assert.Matches ("Interstitial .* destroyed", Log);
+		Assert.Matches ("Interstitial .* destroyed\nBanner .* destroyed", Log);
 	}
 
 	[Fact]

@@ -56,5 +56,6 @@ namespace GoogleMobileAds.Api {
 
 		public void LoadAd (AdRequest request) => Console.WriteLine (adUnitId + " loaded, " + request);
 		public void Show () => Console.WriteLine (adUnitId + " shown");
+		public void Destroy () => Console.WriteLine (adUnitId + " destroyed");
 	}
 }

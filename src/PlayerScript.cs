@@ -16,6 +16,7 @@ public class PlayerScript : MonoBehaviour {
 	public GameObject ScoreObj;
 	public GameObject adsObj;
 	bool adflag;
+	bool statsSaved;
 	public AudioClip Jump;
 	public AudioClip Crash;
 	public AudioClip Success;
@@ -203,8 +204,9 @@ public class PlayerScript : MonoBehaviour {
 				adflag=true;
 			}
 			ShowGameOverStuff();
-			if(Input.GetMouseButtonDown(0))
+			if(Input.GetMouseButtonDown(0)&&!statsSaved)
 			{
+				statsSaved=true;
 				if(Score>PlayerPrefs.GetInt("BestScore"))
 				{
 					PlayerPrefs.SetInt("BestScore",Score);

@@ -203,6 +203,7 @@ public class GameTests : SceneTest {
 		player.Score = 7;
 		Crash (player);
 		Tap ();
+		Tap ();
 		string[] keys = { "BestScore", "PreviousScore", "AverageScore", "TotalScore", "GameNumber" };
 		Assert.Equal (new[] { newBest, 7, average, 32, games + 1 }, keys.Select (PlayerPrefs.GetInt));
 	}

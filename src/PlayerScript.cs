@@ -257,7 +257,7 @@ public class PlayerScript : MonoBehaviour {
 		if (transform.position.y + 10 > PlatformY) 
 		{
 			
-			Quaternion rot=new Quaternion(0,0,0,0);
+			Quaternion rot=Quaternion.Euler(new Vector2(0,0));
 			PlatformNumber++;
 			
 

@@ -25,7 +25,7 @@ public class PlayerScript : MonoBehaviour {
 	public int Score;
 	public int PlatformNumber;
 
-	bool flag;
+	bool movingRight;
 	public bool jumpflag;
 	public bool jump2Flag;
 	public int JumpCount;
@@ -61,7 +61,7 @@ public class PlayerScript : MonoBehaviour {
 		Objs = new List<GameObject> ();
 		CloudY = 0;
 		PlatformY = 0;
-		flag = true;
+		movingRight = true;
 		emitSmoke ();
 		CheckGrounded ();
 		adflag=false;
@@ -319,7 +319,7 @@ public class PlayerScript : MonoBehaviour {
 	}
 	void MovePlayerCar()
 	{
-		if (flag) {
+		if (movingRight) {
 			gameObject.transform.position = Vector2.MoveTowards (transform.position, new Vector2 (3, gameObject.transform.position.y), Time.deltaTime * velocity);
 		} else {
 				gameObject.transform.position = Vector2.MoveTowards (transform.position, new Vector2 (-3, gameObject.transform.position.y), Time.deltaTime * velocity);
@@ -327,10 +327,10 @@ public class PlayerScript : MonoBehaviour {
 			// Exact comparison works because MoveTowards lands exactly on its target.
 			if (transform.position.x == 3) {
 			transform.rotation=Quaternion.Euler(new Vector2(0,180));
-				flag = false;
+				movingRight = false;
 		}
 		else if (transform.position.x == -3) {
-				flag = true;
+				movingRight = true;
 						transform.rotation=Quaternion.Euler(new Vector2(0,0));
 		}
 	}

@@ -35,10 +35,10 @@ public class PlayerScript : MonoBehaviour {
 	float PlatformY;
 	float CloudY;
 	int PreviousEnemySpeed;
-	int gcount;
+	int groundedCount;
 
 
-	float y;
+	float lastY;
 
 	int temp;
 	// Use this for initialization
@@ -87,19 +87,19 @@ public class PlayerScript : MonoBehaviour {
 	/// </summary>
 	void CheckGrounded()
 	{
-		if (transform.position.y == y) {
-			gcount++;
-			if(gcount>4)
+		if (transform.position.y == lastY) {
+			groundedCount++;
+			if(groundedCount>4)
 			{
 				jumpflag=true;
-				gcount=0;
+				groundedCount=0;
 				JumpCount=0;
 			}
 		}
 		else
 		{
-			y = transform.position.y;
-			gcount=0;
+			lastY = transform.position.y;
+			groundedCount=0;
 		}
 		Invoke ("CheckGrounded", 0.01f);
 

@@ -340,11 +340,11 @@ public class PlayerScript : MonoBehaviour {
 		// The camera only ever rises, settling 2 units above the car.
 		if (camPos.y < (transform.position.y + 2)) {
 			Camera.main.transform.position = Vector3.MoveTowards (camPos, new Vector3 (0, (transform.position.y + 2), camPos.z), Time.deltaTime * 5);
-			MoveUpCouds();
+			MoveUpClouds();
 
 		}
 	}
-	void MoveUpCouds()
+	void MoveUpClouds()
 	{
 		for (int i=0; i<Objs.Count; i++) {
 			print ("detecting Clouds");

@@ -284,25 +284,25 @@ public class PlayerScript : MonoBehaviour {
 			
 			Objs.Add(newObj);
 
-			int speedx =0;
-			int speedy=3;
+			int enemyRoll =0;
+			int enemySpeed=3;
 
-			while(speedx==temp)
+			while(enemyRoll==temp)
 			{
-				speedx = Random.Range (0,4);
+				enemyRoll = Random.Range (0,4);
 			}
 			// A roll of 1 leaves the road without an enemy car.
-			if(speedx!=1)
+			if(enemyRoll!=1)
 			{
 				newObj = (GameObject)Instantiate (EnemyCarObj, new Vector2 (0, PlatformY + 0.25f), rot);
 				// Speed is 3 to 5, never the previous enemy's speed nor the car's velocity. With
 				// velocity 5, speeds alternate between 3 and 4.
-				while(speedy==PreviousEnemySpeed||speedy==velocity)
+				while(enemySpeed==PreviousEnemySpeed||enemySpeed==velocity)
 				{
-					speedy = Random.Range (3, 6);
+					enemySpeed = Random.Range (3, 6);
 				}
-				PreviousEnemySpeed=speedy;
-				newObj.GetComponent<EnemryScript> ().velocity = speedy;
+				PreviousEnemySpeed=enemySpeed;
+				newObj.GetComponent<EnemryScript> ().velocity = enemySpeed;
 				Objs.Add (newObj);
 			}
 

@@ -13,7 +13,7 @@ public class AdsScript : MonoBehaviour {
 	private InterstitialAd interstitial;
 	private BannerView BannerAd;
 	private AdRequest request;
-	private AdRequest request1;
+	private AdRequest bannerRequest;
 	private bool loaded;
 	private bool showOnLoad;
 	private bool ChartboostShown;
@@ -22,15 +22,15 @@ public class AdsScript : MonoBehaviour {
 	void Awake () {
 		interstitial = new InterstitialAd(Interstitialad);
 		request = new AdRequest.Builder().AddTestDevice(testDevice).Build();
-		interstitial.OnAdLoaded += Handleadloaded;
+		interstitial.OnAdLoaded += HandleAdLoaded;
 		interstitial.LoadAd(request);
 		ChartboostShown = false;
 		ChartboostSDK.Chartboost.didDisplayInterstitial += ChartBoostShownFunc;
 		BannerAd = new BannerView("ca-app-pub-0000000000000000/0000000000",AdSize.Banner, AdPosition.Bottom);
-		request1 = new AdRequest.Builder().AddTestDevice(testDevice).Build();
-		BannerAd.LoadAd(request1);
+		bannerRequest = new AdRequest.Builder().AddTestDevice(testDevice).Build();
+		BannerAd.LoadAd(bannerRequest);
 	}
-	public void Handleadloaded(object sender,System.EventArgs arg){
+	public void HandleAdLoaded(object sender,System.EventArgs arg){
 		loaded  = true;
 		if (showOnLoad) {
 			showinterstitial ();
